@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class AMMSettings {
+	
+	public const string VERSION_NUMBER = "1.4";
+
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class RocksDestroyScript : MonoBehaviour {
+
+	void OnEnable(){
+		Invoke("InvisibleOBJ",1.0F);
+	}
+
+	void InvisibleOBJ(){
+		gameObject.SetActive(false);
+	}
+
+	void OnDisable(){
+		CancelInvoke();
+	}
+
+
+}
