@@ -42,6 +42,7 @@ public class AudioEffect : MonoBehaviour
     {
         if (!ac.isPlaying)
         {
+            ac.PlayOneShot(audioBikeIdle);
         }
     }
 

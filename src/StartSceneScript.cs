@@ -15,5 +15,6 @@ public class StartSceneScript : MonoBehaviour {
 	}
 
 	public void GotoSelectionScene(){
+		Application.LoadLevel("SelectionScene");
 	}
 }

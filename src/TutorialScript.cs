@@ -75,17 +75,21 @@ public class TutorialScript : MonoBehaviour {
 			
 			if (Input.GetTouch (0).phase == TouchPhase.Began) { // Runs once, on first frame of touch
 				if (Input.GetTouch (0).position.x < Screen.width/2) {
+					if(secondShow)
+						t2Done = true;
 				} else if (Input.GetTouch (0).position.x > Screen.width/2) {
 					if(Input.GetTouch (0).position.y < Screen.height/1.3){ 
+						if(firstShow)
+							t1Done = true;
 					}
 				}
 			} else if (Input.GetTouch (0).phase == TouchPhase.Ended) { // Runs once on last frame of touch
 				if (Input.GetTouch (0).position.x < Screen.width/2) {
-						
+					BikeController.instance.stopBrake();
 				} else if (Input.GetTouch (0).position.x > Screen.width/2) {
 						
 					if(Input.GetTouch (0).position.y < Screen.height/1.3){ 
-							
+						BikeController.instance.stopAccelerate();
 					}
 				}
 			}
