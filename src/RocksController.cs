@@ -13,9 +13,9 @@ public class RocksController : MonoBehaviour {
 	void Start () {
 		rocks = new List<GameObject>();
 		for(int i=0;i<pooledAmount;i++){
-			GameObject pooledBullets = (GameObject)Instantiate(rock);
-			pooledBullets.SetActive(false);
-			rocks.Add(pooledBullets);
+			GameObject pooledRock = (GameObject)Instantiate(rock);
+			pooledRock.SetActive(false);
+			rocks.Add(pooledRock);
 		}
 
 		InvokeRepeating("RocksFunction",rocksTime,rocksTime);
